@@ -21,10 +21,6 @@ namespace Beijing2008
 
         // Delegate method to update how many days until Beijing 2008
         public delegate void UpdateDaysDelegate(string days);
-        /// <summary>
-        /// Built after the timer starts, so an Elapsed event arriving before this assignment would
-        /// find it null.
-        /// </summary>
         UpdateDaysDelegate udd;
 
         #endregion
@@ -36,6 +32,9 @@ namespace Beijing2008
             // Add handler for the window closed event
             Closed += new EventHandler(MainWindow_Closed);
 
+            // Initialize the update days delegate
+            udd = new UpdateDaysDelegate(UpdateDaysMethd);
+
             // Initialize and start the timer
             timerMain = new System.Timers.Timer(2000);
             // Elapsed runs on a thread-pool thread, so the handler must not touch controls
@@ -43,9 +42,6 @@ namespace Beijing2008
             timerMain.Elapsed += new ElapsedEventHandler(timerMain_Elapsed);
             timerMain.Enabled = true; 
             timerMain.Start();
-
-            // Initialize the update days delegate
-            udd = new UpdateDaysDelegate(UpdateDaysMethd);
 
             // Add handler to set the description when mouse enters an item
             foreach (UIElement item in gridItems.Children)
