@@ -33,7 +33,7 @@ namespace Beijing2008
             Closed += new EventHandler(MainWindow_Closed);
 
             // Initialize the update days delegate
-            udd = new UpdateDaysDelegate(UpdateDaysMethd);
+            udd = new UpdateDaysDelegate(UpdateDaysMethod);
 
             // Initialize and start the timer
             timerMain = new System.Timers.Timer(2000);
@@ -78,7 +78,7 @@ namespace Beijing2008
             timerMain.Elapsed -= new ElapsedEventHandler(timerMain_Elapsed);
         }
 
-        public void UpdateDaysMethd(string days)
+        public void UpdateDaysMethod(string days)
         {
             txtDays.Text = days;
         }
